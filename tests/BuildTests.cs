@@ -1,0 +1,10 @@
+using Xunit;
+
+public class BuildTests
+{
+    [Fact]
+    public void TestRunnerRunsUnderMono()
+    {
+        Assert.NotNull(System.Type.GetType("Mono.Runtime"));
+    }
+}
