@@ -22,6 +22,24 @@ namespace CLS2MSFX
         AnalogOnChange,
     };
 
+    /// <summary>
+    /// The value type of a definition, numbered as SIMCONNECT_DATATYPE so that a cast maps one
+    /// onto the other. Strings are fixed-width.
+    /// </summary>
+    public enum DataType
+    {
+        Int32 = 1,
+        Int64,
+        Float32,
+        Float64,
+        String8,
+        String32,
+        String64,
+        String128,
+        String256,
+        String260,
+    };
+
     public class SimDataDefinition
     {
         public int id;
