@@ -47,7 +47,7 @@ namespace GraphControls.Model
             set
             {
                 mode = value;
-                if (mode != EditMode.EditMode)
+                if (mode != EditMode.MoveMode)
                 {
                     draggingPointIndex = -1;
                     hoverPointIndex = -1;
@@ -94,7 +94,7 @@ namespace GraphControls.Model
 
         private void checkSelection(Point mousePoint)
         {
-            if (mode == EditMode.EditMode)
+            if (mode == EditMode.MoveMode)
             {
                 float selectionDistance = 9999f;
                 int selectedIndex = -1;
@@ -143,7 +143,7 @@ namespace GraphControls.Model
         public override bool MouseLeave(object sender, EventArgs e)
         {
             bool refresh = false;
-            if (mode == EditMode.EditMode)
+            if (mode == EditMode.MoveMode)
             {
                 if (draggingPointIndex == -1)
                 {
@@ -164,7 +164,7 @@ namespace GraphControls.Model
         {
             bool refresh = false;
 
-            if (mode == EditMode.EditMode)
+            if (mode == EditMode.MoveMode)
             {
                 if (draggingPointIndex == -1)
                 {
@@ -235,7 +235,7 @@ namespace GraphControls.Model
         {
             bool refresh = false;
 
-            if (mode == EditMode.EditMode)
+            if (mode == EditMode.MoveMode)
             {
                 draggingPointIndex = -1;
                 checkSelection(new Point(e.X, e.Y));
@@ -247,7 +247,7 @@ namespace GraphControls.Model
         {
             bool refresh = false;
 
-            if (mode == EditMode.EditMode)
+            if (mode == EditMode.MoveMode)
             {
                 if (hoverPointIndex != -1)
                 {
@@ -284,7 +284,7 @@ namespace GraphControls.Model
         /// <param name="g"></param>
         public override void PaintDiagram(Graphics g)
         {
-            if (mode == EditMode.EditMode || mode == EditMode.RemoveMode)
+            if (mode == EditMode.MoveMode || mode == EditMode.RemoveMode)
             {
                 // Draw only the diagram lines
                 for (int i = 0; i < controlPoints.Count - 1; i++)
@@ -432,6 +432,4 @@ namespace GraphControls.Model
 
         #endregion Private Methods
     }
-
-    public enum EditMode { EditMode = 0, AddMode = 1, RemoveMode = 2 }
 }
