@@ -221,6 +221,8 @@ namespace RemoteInterface
 
                 ReadPos.Text = "Start reading position";
                 this.axisDropDown.Enabled = true;
+                // An aborted thread may leave a GuiChanger update queued: run it before the reset.
+                Application.DoEvents();
                 // Resets the position display once polling has stopped.
                 this.aileronView.SetValue(0);
             }
