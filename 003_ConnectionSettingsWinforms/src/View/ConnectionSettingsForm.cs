@@ -298,7 +298,8 @@ namespace ConnectionSettingsWinforms.View
 
         private void searchCOMDevices()
         {
-            string[] ports = SerialPort.GetPortNames();
+            // Mono lists /dev/tty* devices, which have no COM number; only COM ports are listed.
+            string[] ports = Array.FindAll(SerialPort.GetPortNames(), p => Regex.IsMatch(p, "^COM[0-9]+$"));
 
             // Sorting numerically puts COM10 after COM9; a string sort would place it after COM1.
             int[] iPorts = Array.ConvertAll(ports, new Converter<string, int>(PortNameToPortNumber));

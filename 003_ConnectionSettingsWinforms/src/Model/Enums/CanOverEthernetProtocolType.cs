@@ -1,0 +1,8 @@
+namespace ConnectionSettingsWinforms.Model.Enums
+{
+    public enum CanOverEthernetProtocolType
+    {
+        Horch,
+        Ixxat
+    }
+}

@@ -1,0 +1,9 @@
+namespace ConnectionSettingsWinforms.Model.Enums
+{
+    public enum ConnectionType
+    {
+        Ethernet,
+        SerialPort,
+        UsbHid
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConnectionSettingsWinforms.Model
+{
+    public class UsbHidSettings
+    {
+        public string UsbDevicePath;
+    }
+}
