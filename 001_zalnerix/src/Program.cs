@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Serilog;
 using zalnerix.View;
 
 
@@ -15,6 +16,9 @@ namespace zalnerix
         /// </summary>
         [STAThread]
         private static void Main() {
+            // Every Log.* event of the program shows as a row in the main window's log grid.
+            Log.Logger = new LoggerConfiguration().MinimumLevel.Verbose().WriteToGridView().CreateLogger();
+
             Application.EnableVisualStyles();
             // This must also run before the first window is created, so it stays ahead of
             // Application.Run.

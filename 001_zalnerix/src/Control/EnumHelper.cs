@@ -15,7 +15,7 @@ namespace zalnerix.Control
         /// <typeparam name="T"></typeparam>
         /// <param name="value"></param>
         /// <returns></returns>
-        public static string GetDescription<T>(T value) where T : struct
+        public static string GetDescription<T>(this T value) where T : struct
         {
             var type = typeof(T);
             // The struct constraint admits any value type, so the enum check happens at run time

@@ -23,6 +23,8 @@ namespace zalnerix.Model
 
         
         private string _helpFileName = "Velmeto Bulk License Manager - User's Guide" + ".pdf";
+        private string _licenseMailAddress = "license@velmeto-elektronik.com";
+        private string _supportMailAddress = "support@velmeto-elektronik.com";
 
         /// <summary>
         /// Initializes a new instance of the <see cref="MainModel" /> class.
@@ -102,5 +104,15 @@ namespace zalnerix.Model
         /// Gets the name of the help (user's guide) file
         /// </summary>
         public string HelpFileName { get => _helpFileName; }
+
+        /// <summary>
+        /// Gets the receiver of license requests
+        /// </summary>
+        public string LicenseMailAddress { get => _licenseMailAddress; }
+
+        /// <summary>
+        /// Gets the receiver of support requests
+        /// </summary>
+        public string SupportMailAddress { get => _supportMailAddress; }
     }
 }

@@ -833,7 +833,7 @@ namespace zalnerix.View
             // Takes the last path segment ending in .belf, case-sensitively. Example:
             // dir\sub\a.belf gives a.belf, while a path ending in .BELF or another extension gives
             // an empty string, leaving the title as product name plus " - ".
-            Regex patan_pathname = new Regex(@"[^\\]+\.belf\Z");
+            Regex patan_pathname = new Regex(@"[^\\/]+\.belf\Z");
             return patan_pathname.Match(Path).Value;
         }
 
@@ -1048,6 +1048,8 @@ namespace zalnerix.View
         /// <param name="e"></param>
         private void requestSupportToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            string mailTo = new eMailController().GetMailTo(new string[] { mainModel.SupportMailAddress }, null, null, "Support Request", "");
+            ShellHelper.Open(mailTo);
         }
 
         /// <summary>
@@ -1057,6 +1059,9 @@ namespace zalnerix.View
         /// <param name="e"></param>
         private void requestLicensesToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            string mailTo = new eMailController().GetMailTo(new string[] { mainModel.LicenseMailAddress }, null, null, "License Request",
+                "Please find attached the license file: " + advSetModel.LastUsedFilepath);
+            ShellHelper.Open(mailTo);
         }
         
         /// <summary>

@@ -1,0 +1,25 @@
+using System;
+using System.Diagnostics;
+
+namespace zalnerix.Utils
+{
+    public static class ShellHelper
+    {
+        /// <summary>
+        /// Hands a folder, file or link to the program the system opens it with
+        /// </summary>
+        /// <param name="target"></param>
+        public static void Open(string target)
+        {
+            // Mono does not hand links and folders on; there the desktop's opener does it
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start("xdg-open", "\"" + target + "\"");
+            }
+            else
+            {
+                Process.Start(target);
+            }
+        }
+    }
+}
