@@ -104,9 +104,18 @@ public partial class LicenseManagerTests
         Assert.Equal(new[] { 0x6105u, 0x6106u, 0x6107u }, saved.Devices.Select(d => d.ProductCode));
         Assert.All(saved.Devices, d => Assert.Equal(LicenseManagerStatus.NoKey, d.LicenseStatus));
 
+        for (int i = 0; i < 4; i++)
+        {
+            ToggleAdvancedMode(true);
+        }
+
         Click(form, "connectToolStripMenuItem");
         Assert.Empty(DeviceList.Items);
         Assert.Equal("Disconected.", Status());
+        for (int i = 0; i < 4; i++)
+        {
+            ToggleAdvancedMode(false);
+        }
     }
 
     [Fact]

@@ -154,6 +154,44 @@ public partial class LicenseManagerTests : IDisposable
         Assert.Equal("Connect aborted or no device found.", Status());
         Assert.Contains("Creating new license file", LogRows());
         Assert.Contains("Could not open the Ethernet connection.", LogRows());
+        AssertLogAndStatusShown();
+    }
+
+    /// <summary>
+    /// The Log box shows rows of the log grid, above the status strip, all inside the window.
+    /// </summary>
+    private void AssertLogAndStatusShown()
+    {
+        var log = Get<GroupBox>(form, "groupBox1");
+        var strip = Get<StatusStrip>(form, "statusStrip");
+        Assert.True(Get<Control>(form, "gridLog1").Controls.OfType<DataGridView>().Single().DisplayedRowCount(false) > 0);
+        Assert.True(log.Bottom <= strip.Top && strip.Visible);
+        Assert.True(form.ClientRectangle.Contains(form.RectangleToClient(strip.Parent.RectangleToScreen(strip.Bounds))));
+    }
+
+    /// <summary>
+    /// Toggles Advanced Mode: simple mode shows the device tab alone, advanced mode all pages in
+    /// order, on the file tab unless connected, with the four device buttons inside the window.
+    /// </summary>
+    private void ToggleAdvancedMode(bool connected)
+    {
+        Click(form, "advancedModeToolStripMenuItem");
+        bool advanced = Get<ToolStripMenuItem>(form, "advancedModeToolStripMenuItem").Checked;
+        var tabs = Get<TabControl>(form, "tabControlMain");
+        var devices = Get<TabPage>(form, "tabPageDevices");
+        var file = Get<TabPage>(form, "tabPageLicensFile");
+        Assert.Equal(advanced ? new[] { file, devices } : new[] { devices }, tabs.TabPages.Cast<TabPage>());
+        Assert.Same(advanced && !connected ? file : devices, tabs.SelectedTab);
+        Assert.True(tabs.SelectedTab.Visible);
+        AssertLogAndStatusShown();
+        if (advanced)
+        {
+            tabs.SelectedTab = devices;
+            var buttons = Get<FlowLayoutPanel>(Get<DevicesTabUserControl>(form, "devicesTabUserControl"), "flowLayoutPanel1");
+            Assert.All(buttons.Controls.Cast<Control>(), b => Assert.True(buttons.ClientRectangle.Contains(b.Bounds), b.Name));
+            Assert.True(form.ClientRectangle.Contains(form.RectangleToClient(buttons.RectangleToScreen(buttons.ClientRectangle))));
+            tabs.SelectedTab = connected ? devices : file;
+        }
     }
 
     private static void Accept(Form dialog) => ((Button)dialog.AcceptButton).PerformClick();
@@ -252,6 +290,10 @@ public partial class LicenseManagerTests : IDisposable
         Assert.Equal(2, Get<TabControl>(form, "tabControlMain").TabPages.Count);
         Click(form, "advancedModeToolStripMenuItem");
         Assert.Single(Get<TabControl>(form, "tabControlMain").TabPages);
+        for (int i = 0; i < 6; i++)
+        {
+            ToggleAdvancedMode(false);
+        }
 
         // The next simple-mode start reopens the last file
         Start();
@@ -276,6 +318,21 @@ public partial class LicenseManagerTests : IDisposable
         }));
         Click(form, "helpToolStripMenuItem");
         Assert.Contains("Help file missing.", LogRows());
+
+        // With the guide present its path goes to the desktop's opener and the window stays open
+        string doc = Path.Combine(Path.GetDirectoryName(ConfigDir), "Doc");
+        string guide = Path.Combine(doc, "Velmeto Bulk License Manager - User's Guide.pdf");
+        Directory.CreateDirectory(doc);
+        File.WriteAllText(guide, "%PDF-1.4");
+        try
+        {
+            Assert.Equal(guide, Opened("helpToolStripMenuItem"));
+            Assert.True(form.Visible);
+        }
+        finally
+        {
+            Directory.Delete(doc, true);
+        }
     }
 
     /// <summary>

@@ -11,10 +11,11 @@ namespace zalnerix.Utils
         /// <param name="target"></param>
         public static void Open(string target)
         {
-            // Mono does not hand links and folders on; there the desktop's opener does it
+            // Mono does not hand links, folders and documents on; there the desktop's opener does it,
+            // with the backslashes of paths such as MainModel.DocumentationPath made slashes
             if (Environment.OSVersion.Platform == PlatformID.Unix)
             {
-                Process.Start("xdg-open", "\"" + target + "\"");
+                Process.Start("xdg-open", "\"" + target.Replace('\\', '/') + "\"");
             }
             else
             {

@@ -541,9 +541,10 @@ namespace zalnerix.View
         /// </summary>
         private void SetSizeDeviceTab()
         {
-            // MinimumSize in the designer is 750x850, so this ends up as 750x850; the height of
-            // 600 never applies.
-            this.Size = new Size(750, 600);
+            // The designer's MinimumSize of 750x850. Mono neither raises a smaller size to the
+            // minimum nor scales the minimum with the font as it scales the controls, so the size
+            // is set in full and scaled like the controls.
+            this.Size = ScaleToFont(new Size(750, 850));
         }
 
         /// <summary>
@@ -551,8 +552,19 @@ namespace zalnerix.View
         /// </summary>
         private void SetSizeLicenseFileTab()
         {
-            // With the 750x850 MinimumSize this ends up as 1200x850.
-            this.Size = new Size(1200, 600);
+            // 1200 wide at the 850 height of the MinimumSize, scaled like the controls.
+            this.Size = ScaleToFont(new Size(1200, 850));
+        }
+
+        /// <summary>
+        /// Scales a size given at the designer's font (AutoScaleDimensions 6x13) to the form's font
+        /// </summary>
+        /// <param name="size"></param>
+        /// <returns></returns>
+        private Size ScaleToFont(Size size)
+        {
+            return new Size((int)(size.Width * CurrentAutoScaleDimensions.Width / 6F),
+                (int)(size.Height * CurrentAutoScaleDimensions.Height / 13F));
         }
 
         /// <summary>
@@ -943,9 +955,14 @@ namespace zalnerix.View
             // Pages are removed from the control and re-added from originalTabPages. Simple mode
             // shows only the device tab. Advanced mode shows all pages in their original order, on
             // the file tab unless connected.
+            // Mono's TabPages enumerator walks the live list, so the pages are removed from a copy.
+            // Mono also repaints the control inside TabPages.Add and Remove and on the resizes that
+            // SelectedIndexChanged brings, while it may hold no page or its selection may still
+            // point past the pages left; so it stays hidden until the pages are swapped.
+            tabControlMain.Visible = false;
             if (!mainModel.IsInAdvancedMode)
             {
-                foreach (TabPage page in tabControlMain.TabPages)
+                foreach (TabPage page in tabControlMain.TabPages.Cast<TabPage>().ToList())
                 {
                     tabControlMain.TabPages.Remove(page);
                 }
@@ -954,7 +971,7 @@ namespace zalnerix.View
             }
             else
             {
-                foreach (TabPage page in tabControlMain.TabPages)
+                foreach (TabPage page in tabControlMain.TabPages.Cast<TabPage>().ToList())
                 {
                     tabControlMain.TabPages.Remove(page);
                 }
@@ -972,6 +989,7 @@ namespace zalnerix.View
                     SelectDeviceTab();  
                 }
             }
+            tabControlMain.Visible = true;
         }
 
         /// <summary>
@@ -1028,12 +1046,12 @@ namespace zalnerix.View
         /// <param name="e"></param>
         private void helpToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Process.Start on a document path opens it with the application registered for its
+            // ShellHelper.Open hands the document path to the application registered for its
             // type. A missing help file is only logged and the user sees nothing.
             string pdfPath = Path.Combine(mainModel.DocumentationPath, mainModel.HelpFileName);
             if (File.Exists(pdfPath))
             {
-                System.Diagnostics.Process.Start(pdfPath);
+                ShellHelper.Open(pdfPath);
             }
             else
             {
