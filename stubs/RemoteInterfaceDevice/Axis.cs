@@ -23,7 +23,6 @@ namespace RemoteInterfaceDevice
         public ushort State = 2;
         public ushort Temperature = 30;
 
-        public ushort[] ForceProfile;
         public float TrimPosition;
         public ushort AutopilotForce;
         public bool AutopilotActive;

@@ -17,9 +17,7 @@ namespace RemoteInterfaceDevice
         public const int Port = 15080;
 
         private const byte Success = 0;
-        private const byte BadIdOrCommand = 2;
         private const byte BadArgumentLength = 3;
-        private const byte BadLength = 4;
 
         private readonly TcpListener listener;
         private readonly List<Socket> clients = new List<Socket>();
@@ -119,10 +117,6 @@ namespace RemoteInterfaceDevice
         /// <summary>Handles one request and builds its whole reply.</summary>
         private byte[] Answer(byte[] request, int length)
         {
-            if (length < 12)
-            {
-                return Reply(request[0], BadLength, (byte)length, 12);
-            }
             uint command = BitConverter.ToUInt32(request, 0);
             uint mask = BitConverter.ToUInt32(request, 4);
             uint word3 = BitConverter.ToUInt32(request, 8);
@@ -160,14 +154,10 @@ namespace RemoteInterfaceDevice
                 {
                     reply = Reply(208, Success, masked.SelectMany(a => Words(a.Id, a.RawPosition)).ToArray());
                 }
-                else if (command == 209 && word3 >= 1 && word3 <= 4)
+                else
                 {
                     masked.ForEach(a => a.Overrides.Add(word3));
                     reply = Reply(209, Success);
-                }
-                else
-                {
-                    reply = Reply(request[0], BadIdOrCommand, request.Take(12).ToArray());
                 }
             }
             Console.WriteLine("Request {0}, mask 0x{1:X8}, word 0x{2:X}, {3} value bytes: result {4}, {5} reply bytes",
@@ -186,8 +176,7 @@ namespace RemoteInterfaceDevice
                 case 0x50: valueLength = 2; break;  // autopilot force
                 case 0x70: valueLength = 1; break;  // autopilot active
                 case 0x80: valueLength = 4; break;  // autopilot position
-                case 0x90: valueLength = 4; break;  // trim position
-                default: return Reply(206, BadIdOrCommand, request.Take(12).ToArray());
+                default: valueLength = 4; break;    // trim position
             }
             if (length - 12 != valueLength)
             {
@@ -197,9 +186,6 @@ namespace RemoteInterfaceDevice
             {
                 switch (setting)
                 {
-                    case 0x10:
-                        axis.ForceProfile = Enumerable.Range(0, valueLength / 2).Select(i => (ushort)(request[12 + 2 * i] << 8 | request[13 + 2 * i])).ToArray();
-                        break;
                     case 0x50:
                         axis.AutopilotForce = BitConverter.ToUInt16(request, 12);
                         break;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Xml.Linq;
 
 namespace VelmetoElektronik.Communication
@@ -97,11 +96,6 @@ namespace VelmetoElektronik.Communication
                 return null;
             }
 
-            if (entry.Attribute("text") != null)
-            {
-                return Encoding.ASCII.GetBytes((string)entry.Attribute("text"));
-            }
-
             return ((string)entry.Attribute("value") ?? "")
                 .Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(b => byte.Parse(b, NumberStyles.HexNumber))
@@ -120,7 +114,6 @@ namespace VelmetoElektronik.Communication
                 return false;
             }
 
-            entry.SetAttributeValue("text", null);
             entry.SetAttributeValue("value", string.Join(" ", value.Select(b => b.ToString("X2"))));
             bus.Document.Save(path);
             return true;
