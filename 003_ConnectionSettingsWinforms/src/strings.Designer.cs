@@ -72,5 +72,14 @@ namespace ConnectionSettingsWinforms {
                 return ResourceManager.GetString("InvalidIpAdr", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The TCP port is not valid..
+        /// </summary>
+        internal static string InvalidTcpPort {
+            get {
+                return ResourceManager.GetString("InvalidTcpPort", resourceCulture);
+            }
+        }
     }
 }

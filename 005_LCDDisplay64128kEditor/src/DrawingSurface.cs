@@ -540,6 +540,7 @@ namespace LCDDisplay64128kEditor
                 catch (Exception e)
                 {
                     Console.WriteLine("Exception caught in process: {0}", e.ToString());
+                    MessageBox.Show(e.Message, "Save", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 file.Close();
             }
@@ -561,7 +562,10 @@ namespace LCDDisplay64128kEditor
             {
 
 
-                bytes = File.ReadAllBytes(open.FileName);
+                // The file is copied into the 1024-byte image; a shorter file leaves the rest clear.
+                byte[] fileBytes = File.ReadAllBytes(open.FileName);
+                Array.Clear(bytes, 0, bytes.Length);
+                Array.Copy(fileBytes, bytes, Math.Min(fileBytes.Length, bytes.Length));
 
                 //------------------------
                 int wert = 0;             //byte'dan okunan değer 
@@ -611,8 +615,7 @@ namespace LCDDisplay64128kEditor
                     }
                 }
                 this.Invalidate();
-                // The shared buffer is zeroed after load; a file shorter than 1024 bytes would
-                // leave bytes too short, since ReadAllBytes replaces the array.
+                // The shared buffer is zeroed after load.
                 for (int i = 0; i < bytes.Length; i++)
                 {
                     bytes[i] = 0;

@@ -72,6 +72,11 @@ namespace LCDDisplay64128kEditor
             {
                 setPixel(x, y, dColor);
             }
+            else
+            {
+                // A pixel that is already set (or outside) starts no fill.
+                return;
+            }
 
             Queue<Point> myQueue;
 

@@ -102,9 +102,7 @@ namespace RemoteInterface
                     // nothing; value -0.5 at Width 120 gives w=29.5, x=29.5.
                     float w = (this.Width - 2) / 2 * value * -1;
                     float x = (this.Width - 2) / 2 - w;
-                    // Height is fixed at 18, which matches the default height of 20 minus the 4 px
-                    // inset only.
-                    obj.FillRectangle(normalValueBrush, x, 2, w, 18);
+                    obj.FillRectangle(normalValueBrush, x, 2, w, this.Height - 4);
                 }
             }
             else
@@ -118,8 +116,17 @@ namespace RemoteInterface
                 }
                 else
                 {
-                    float h = (this.Height - 4) * value;
-                    obj.FillRectangle(normalValueBrush, 2, 2 + this.Height -4 - h, this.Width - 4, h);
+                    // Signed values grow from the middle, upward when positive and downward when
+                    // negative, as the horizontal bar grows from its middle.
+                    float h = (this.Height - 2) / 2 * value;
+                    if (value >= 0)
+                    {
+                        obj.FillRectangle(normalValueBrush, 2, (this.Height - 2) / 2 - h, this.Width - 4, h);
+                    }
+                    else
+                    {
+                        obj.FillRectangle(normalValueBrush, 2, (this.Height - 2) / 2, this.Width - 4, -h);
+                    }
                 }
             }
             obj.DrawRectangle(borderPen, 1, 1, this.Width - 2, this.Height - 2);

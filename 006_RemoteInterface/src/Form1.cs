@@ -26,6 +26,11 @@ namespace RemoteInterface
         private Dictionary<string, int> AxisCodes = new Dictionary<string, int>();
 
         private Socket connection;
+        /// <summary>
+        /// Held from a request's send to its reply, so the UI handlers and the polling thread each
+        /// get their own reply.
+        /// </summary>
+        private readonly object socketLock = new object();
         private Regex regex = new Regex(@"^((25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)(\.|$)){4}$");
 
         private Thread posThread;
@@ -157,6 +162,7 @@ namespace RemoteInterface
             else
             {
                 connection.Disconnect(true);
+                connection.Close();
                 button1.Text = "Connect";
                 tabControl1.Enabled = false;
                 ipAdrBox.Enabled = true;
@@ -193,6 +199,7 @@ namespace RemoteInterface
             {
                 MessageBox.Show("Check if your CLS2Sim is connected.");
                 Console.WriteLine(ex.Message);
+                connection.Close();
             }
         }
 
@@ -260,7 +267,7 @@ namespace RemoteInterface
                 if (this.posThread != null)
                 {
                     this._isRunning = false;
-                    var joined = this.posThread.Join(-100);
+                    var joined = this.posThread.Join(100);
                     if (joined)
                     {
                         this.posThread = null;
@@ -364,15 +371,18 @@ namespace RemoteInterface
 
         /// <summary>
         /// Sends one request and blocks for one reply on the shared socket. The UI handlers and the
-        /// polling thread both call it.
+        /// polling thread both call it, one at a time.
         /// </summary>
         private byte[] sendAndReceiveSocket(byte[] bytes)
         {
             byte[] receiveBytes = new byte[1024];
-            connection.Send(bytes);
             int output;
             SocketError errorCode;
-            output = connection.Receive(receiveBytes, 0, receiveBytes.Length, SocketFlags.None, out errorCode);
+            lock (socketLock)
+            {
+                connection.Send(bytes);
+                output = connection.Receive(receiveBytes, 0, receiveBytes.Length, SocketFlags.None, out errorCode);
+            }
             // Removes the first two reply bytes (index 1, then index 0 of the shortened array), so
             // data[0] is the original byte 2. A 14-byte reply yields 12 bytes. Every parser treats
             // data[0] as the result code.
@@ -698,8 +708,8 @@ namespace RemoteInterface
         }
 
         /// <summary>
-        /// Polls continuously with no delay between requests. Only ThreadAbortException, raised by
-        /// the stop path, is caught here.
+        /// Polls continuously with no delay between requests. ThreadAbortException is raised by the
+        /// stop path; any other error stops the polling as the stop button does.
         /// </summary>
         private void doSocketThread()
         {
@@ -714,6 +724,14 @@ namespace RemoteInterface
             catch (ThreadAbortException ex)
             {
                 Console.WriteLine(ex.Message);
+            }
+            catch (Exception ex)
+            {
+                // A broken reply or a lost connection ends the polling, not the program.
+                Console.WriteLine(ex.Message);
+                this._isRunning = false;
+                GuiChanger.ChangeIsEnabledState(this, this.axisDropDown, true);
+                GuiChanger.ChangeButtonText(this, this.ReadPos, "Start reading position");
             }
         }
 

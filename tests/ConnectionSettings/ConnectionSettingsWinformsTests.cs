@@ -150,22 +150,28 @@ public class ConnectionSettingsWinformsTests : IDisposable
     }
 
     [Fact]
-    public void Job2_InvalidIpAddress_ShowsErrorAndWindowStaysOpen()
+    public void Job2_InvalidIpAddressOrPort_ShowsErrorAndWindowStaysOpen()
     {
         var conn = new ConnSettings(SettingsFile);
         string before = File.ReadAllText(SettingsFile);
         bool stillOpen = false;
+        // Mono's message box is a form of its own with the caption strings.Error; it keeps its text in msgbox_text.
+        Action<Form> shows(string text) => box =>
+        {
+            Assert.Equal(text, box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+            box.Close();
+        };
         Show(conn,
-            ("ConnectionSettingsForm", f => { Get<TextBox>(f, "txtbxIpAdr").Text = "127.0.0.x"; Click(f, "btnOk"); }),
-            // Mono's message box is a form of its own with the caption strings.Error; it keeps its text in msgbox_text.
-            ("Error", box =>
-            {
-                Assert.Equal("The IP address is not valid.", box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                box.Close();
-            }),
+            ("ConnectionSettingsForm", f => { ClickTile(f, "panSerialPort"); Get<TextBox>(f, "txtbxIpAdr").Text = "127.0.0.x"; Click(f, "btnOk"); }),
+            ("Error", shows("The IP address is not valid.")),
+            ("ConnectionSettingsForm", f => { Get<TextBox>(f, "txtbxIpAdr").Text = "127.0.0.1"; Get<TextBox>(f, "textBoxTcpPort").Text = "70000"; Click(f, "btnOk"); }),
+            ("Error", shows("The TCP port is not valid.")),
             ("ConnectionSettingsForm", f => { stillOpen = f.Visible; Click(f, "btnCancel"); }));
         Assert.True(stillOpen);
         Assert.Equal(before, File.ReadAllText(SettingsFile));
+        // Nothing of the refused OKs reaches the settings that the caller connects with.
+        Assert.Equal(ConnectionType.Ethernet, conn.Settings.ConnectionType);
+        Assert.Equal("0.0.0.0", conn.Settings.TcpSettings.IPAddress);
     }
 
     [Fact]

@@ -101,13 +101,19 @@ namespace GraphControls.Tests
             control.CurveMode = "custom";
             // Add is the button checked at start.
             Click(0.5f, 0.2f);
+            // A second click without moving adds no point on top of it.
+            Mouse("MouseDown", 0.5f, 0.2f);
             List<PointF> points = control.SaveCurveSettings().customCurveMode.points;
             Assert.Equal(3, points.Count);
             AssertPoint(0.5f, 0.2f, points[1]);
 
+            // Listeners hear of the point where the drag ends.
+            PointF reported = PointF.Empty;
+            control.Diagram.CurveChanged += (s, e) => reported = points[1];
             Field<RadioButton>("radioButtonMove").Checked = true;
             Drag(0.5f, 0.2f, 0.3f, 0.8f);
             AssertPoint(0.3f, 0.8f, points[1]);
+            AssertPoint(0.3f, 0.8f, reported);
             // An end point keeps its X.
             Drag(1f, 1f, 0.6f, 0.4f);
             AssertPoint(1f, 0.4f, points[2]);
@@ -218,6 +224,12 @@ namespace GraphControls.Tests
             Assert.False(mode.SetExpression("x*", out error));
             Assert.Contains("CS1733", error);
             Assert.Equal("x*x", mode.Expression);
+            // The curve keeps x*x when its points are computed again.
+            mode.UpdatePoints();
+            using (Bitmap b = Render())
+            {
+                Assert.True(Near(b, 0.5f, 0.25f, Black));
+            }
         }
     }
 }

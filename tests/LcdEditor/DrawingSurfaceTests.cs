@@ -94,6 +94,8 @@ namespace LcdEditor.Tests
             surface.SetTool("Fill");
             surface.Press(35, 15, MouseButtons.Right);          // right click cancels
             Assert.False(Map[35, 15]);
+            surface.Press(30, 15);                              // on a set pixel: nothing to fill
+            Assert.False(Map[35, 15] || Map[29, 15]);
             surface.Press(35, 15);
             Assert.True(Map[31, 11] && Map[39, 19] && !Map[41, 15] && !Map[35, 21]);
 
@@ -203,6 +205,13 @@ namespace LcdEditor.Tests
             Assert.Equal(drawn, Map);
             surface.Refresh();
             Assert.Equal(new Rectangle(1, 2, 126, 61), bounds);
+
+            // A shorter file loads as far as it reaches.
+            File.WriteAllBytes(path, new byte[] { 0, 0, 0, 0, 0, 0, 0, 0, 4 });
+            Answer(path);
+            surface.Key(Keys.Control | Keys.L);
+            Assert.True(Map[1, 2]);
+            Assert.Equal(1, Count());
             File.Delete(path);
         }
 

@@ -223,6 +223,16 @@ public partial class LicenseManagerTests : IDisposable
         Assert.NotEqual("", Get<Label>(tab, "labelDataCreation").Text);
         Assert.NotEqual("", Get<Label>(tab, "labelDataEdit").Text);
         Assert.Equal(Path.Combine(dir, "license.belf"), Get<Label>(tab, "labelDataPath").Text);
+
+        // A license file that can't be written is not remembered.
+        Click(form, "createLicensefileToolStripMenuItem", ("Save As", f =>
+        {
+            FileNameBox(f).Text = new string('a', 300) + ".belf";
+            Accept(f);
+        }));
+        Assert.Equal("Licenc file is blocked by another Program.", Status());
+        Assert.EndsWith(" - license.belf", form.Text);
+        Assert.Contains("license.belf</LastUsedFilepath>", File.ReadAllText(Path.Combine(ConfigDir, "AdvSettings.xml")));
     }
 
     [Fact]

@@ -197,11 +197,51 @@ namespace RemoteInterfaceTests
                 Assert.Equal(0f, BarValue());
             }
 
+            // Buttons used while the position is polled each get their own reply.
+            readPos.PerformClick();
+            for (int i = 0; i < 20; i++)
+            {
+                Application.DoEvents();                         // lets the polling thread go on
+                Click("tabPage1", "GetStatus");
+                Assert.StartsWith("Get Status Success:", Get<TextBox>("OutputText").Text);
+            }
+            Assert.True(WaitFor(() => Math.Abs(BarValue() + 0.3f) < 0.001f), "bar still shows -0.3");
+            tabs.SelectedTab = Get<TabPage>("tabPage3");
+            readPos.PerformClick();
+
             Get<ComboBox>("axisDropDown").SelectedItem = "Collective";
             readPos.PerformClick();
             Assert.True(WaitFor(() => readPos.Text == "Start reading position"));
             Assert.Equal("This axis is not connected or valid.", Get<TextBox>("outputBox3").Text);
             Assert.True(Get<ComboBox>("axisDropDown").Enabled);
+
+            // Disconnecting while polling ends the polling, not the program.
+            Get<ComboBox>("axisDropDown").SelectedItem = "Elevator";
+            readPos.PerformClick();
+            Get<Button>("button1").PerformClick();
+            Assert.True(WaitFor(() => readPos.Text == "Start reading position"));
+        }
+
+        [Fact]
+        public void AxisBars_FillTheInnerHeight_AndSignedVerticalBarsGrowFromTheMiddle()
+        {
+            Func<AxisValueControl, float, int, int, bool> filled = (bar, value, x, y) =>
+            {
+                bar.SetValue(value);
+                using (var b = new System.Drawing.Bitmap(bar.Width, bar.Height))
+                {
+                    bar.DrawToBitmap(b, new System.Drawing.Rectangle(0, 0, b.Width, b.Height));
+                    return b.GetPixel(x, y).ToArgb() == System.Drawing.Color.DarkBlue.ToArgb();
+                }
+            };
+            var horizontal = Get<AxisValueControl>("aileronView");
+            horizontal.Size = new System.Drawing.Size(120, 30);
+            Assert.True(filled(horizontal, 0.5f, 80, 25));
+            Assert.True(filled(horizontal, -0.5f, 40, 25));
+
+            var vertical = new AxisValueControl { IsVertical = true, Size = new System.Drawing.Size(20, 100) };
+            Assert.True(filled(vertical, 0.5f, 10, 35) && !filled(vertical, 0.5f, 10, 65));
+            Assert.True(filled(vertical, -0.5f, 10, 65) && !filled(vertical, -0.5f, 10, 35));
         }
 
         [Fact]

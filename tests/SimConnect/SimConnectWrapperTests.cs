@@ -52,6 +52,9 @@ public class SimConnectWrapperTests : IDisposable
         Assert.False(sim.IsConnected());
         sim.Disconnect();
         Assert.False(sim.IsConnected());
+        Assert.True(sim.Connect(Simulation.P3D));
+        sim.Dispose();
+        Assert.False(sim.IsConnected());
     }
 
     [Fact]

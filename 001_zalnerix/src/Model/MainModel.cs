@@ -52,7 +52,7 @@ namespace zalnerix.Model
         /// <summary>
         /// Checks whether the application has connected to a bus
         /// </summary>
-        public bool IsConnected { get => Can != null; set { if (AdvancedModeModel != null) AdvancedModeModel.IsInAdvancedMode = value; } }
+        public bool IsConnected { get => Can != null; set { if (!value) Can = null; } }
         /// <summary>
         /// The IsConnected getter reads nothing but whether this is non-null.
         /// </summary>

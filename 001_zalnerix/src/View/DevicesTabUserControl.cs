@@ -254,7 +254,7 @@ namespace zalnerix.View
                     // The confirmation is only asked for KeyAvailable and KeyApplied. The opt-out
                     // is stored only after a Yes, so answering No keeps the dialog coming back.
                     // Once set, it lasts as long as this control does.
-                    DialogForm dialogForm = new DialogForm("Confirm Request", "Are you sure you want to request a new and remove the actual key from this device?");
+                    using DialogForm dialogForm = new DialogForm("Confirm Request", "Are you sure you want to request a new and remove the actual key from this device?");
 
                     var result = dialogForm.ShowDialog();
 
@@ -360,7 +360,7 @@ namespace zalnerix.View
                 {
                     // Same opt-out rule as Request. The flag is separate, so each action asks on
                     // its own.
-                    DialogForm dialogForm = new DialogForm("Confirm Revoke", "Are you sure you want to revoke the key of this device?");
+                    using DialogForm dialogForm = new DialogForm("Confirm Revoke", "Are you sure you want to revoke the key of this device?");
 
                     var result = dialogForm.ShowDialog();
 
@@ -418,7 +418,7 @@ namespace zalnerix.View
                 if (!_ignoreBugMeNot)
                 {
                     // Same opt-out rule as Request, with its own flag.
-                    DialogForm dialogForm = new DialogForm("Confirm Ignore", "Are you sure you want to ignore the device and remove the key from this device?");
+                    using DialogForm dialogForm = new DialogForm("Confirm Ignore", "Are you sure you want to ignore the device and remove the key from this device?");
 
                     var result = dialogForm.ShowDialog();
 

@@ -211,11 +211,11 @@ namespace zalnerix.View
             // button disabled.
             switch (tabControlKeyStatus.SelectedIndex)
             {
-                case 0: //Keys available / KeyAvailable
+                case 0: //No key / NoKey
                     btnRequestKey.Enabled = true;
                     btnIgnore.Enabled = true;
                     break;
-                case 1: //Keys applied / KeyApplied
+                case 1: //Keys available / KeyAvailable
                     btnRequestKey.Enabled = true;
                     btnRevokeKey.Enabled = true;
                     btnIgnore.Enabled = true;
@@ -224,7 +224,7 @@ namespace zalnerix.View
                     btnRevokeKey.Enabled = true;
                     btnIgnore.Enabled = true;
                     break;
-                case 3: //No key / NoKey
+                case 3: //Keys applied / KeyApplied
                     btnRequestKey.Enabled = true;
                     btnRevokeKey.Enabled = true;
                     btnIgnore.Enabled = true;
@@ -463,7 +463,7 @@ namespace zalnerix.View
                     // The dialog appears only on the KeyAvailable and KeyApplied tabs, and only
                     // until the user confirms with its BugMeNot option set. After that, Request
                     // runs straight away for the life of this control.
-                    DialogForm dialogForm = new DialogForm("Confirm Request", "Are you sure you want to request a new and remove the actual key from this device?");
+                    using DialogForm dialogForm = new DialogForm("Confirm Request", "Are you sure you want to request a new and remove the actual key from this device?");
                     DialogResult dr = dialogForm.ShowDialog();
                     // Results other than Yes and No do nothing and fall through to the cursor
                     // reset.
@@ -567,7 +567,7 @@ namespace zalnerix.View
                 {
                     // As with a request, this asks only on the KeyAvailable and KeyApplied tabs
                     // until confirmed with BugMeNot. The flag is separate from the request flag.
-                    DialogForm dialogForm = new DialogForm("Confirm Revoke", "Are you sure you want to revoke the key of this device?");
+                    using DialogForm dialogForm = new DialogForm("Confirm Revoke", "Are you sure you want to revoke the key of this device?");
                     DialogResult dr = dialogForm.ShowDialog();
                     if (dr == DialogResult.Yes)
                     {
@@ -659,7 +659,7 @@ namespace zalnerix.View
                 {
                     // Ignoring on these tabs also removes the key, so it asks first, with its own
                     // BugMeNot flag.
-                    DialogForm dialogForm = new DialogForm("Confirm Ignore", "Are you sure you want to ignore the device and remove the key from this device?");
+                    using DialogForm dialogForm = new DialogForm("Confirm Ignore", "Are you sure you want to ignore the device and remove the key from this device?");
                     DialogResult dr = dialogForm.ShowDialog();
                     if (dr == DialogResult.Yes)
                     {

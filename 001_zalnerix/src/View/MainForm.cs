@@ -305,7 +305,6 @@ namespace zalnerix.View
 				System.Threading.Tasks.Task<bool> backgroundTask = Task<bool>.Factory.StartNew(() =>
 				{
 					bool connectResult = mainController.Connect(connSettings.Settings);
-					isConnecting = false;
 					return connectResult;
 				});
 
@@ -761,16 +760,19 @@ namespace zalnerix.View
 
             if (fileName != null)
             {
-                CreateZipFile(fileName);
-                UpdateLicenseFileTab();
-                this.Text = Application.ProductName + " - " + GetLicensefileName(fileName);
-                licenseFileTabUserControl.InsertPath(fileName);
-                advSetModel.LastUsedFilepath = fileName;
-                mainController.SaveAdvSettings(advSetModel);
-
-                if (!mainModel.IsInAdvancedMode)
+                // A file that could not be created is neither remembered nor connected with.
+                if (CreateZipFile(fileName))
                 {
-                    ConnectionProcess();
+                    UpdateLicenseFileTab();
+                    this.Text = Application.ProductName + " - " + GetLicensefileName(fileName);
+                    licenseFileTabUserControl.InsertPath(fileName);
+                    advSetModel.LastUsedFilepath = fileName;
+                    mainController.SaveAdvSettings(advSetModel);
+
+                    if (!mainModel.IsInAdvancedMode)
+                    {
+                        ConnectionProcess();
+                    }
                 }
             }
             else
@@ -796,7 +798,7 @@ namespace zalnerix.View
         /// Creates a new license file and imports its files to the application
         /// </summary>
         /// <param name="filePath"></param>
-        private void CreateZipFile(string filePath)
+        private bool CreateZipFile(string filePath)
         {
             Log.Information("Creating new license file");
             StatusFileOperationEnum loadLicenseFileStatus = mainController.CreateZip(filePath);
@@ -809,10 +811,12 @@ namespace zalnerix.View
                 ActivateFormControlls();
                 devicesTabUserControl.Initialize();
                 licenseFileTabUserControl.Initialize();
+                return true;
             }
             else
             {
                 DeactivateFormControlls();
+                return false;
             }
         }
 
@@ -876,7 +880,7 @@ namespace zalnerix.View
             }
 
             devicesTabUserControl.DisconectRoutine();
-            connectToolStripMenuItem.Text = "Connect";
+            setUINoConnection();
             SetStatusstripText("Connection lost!", Color.Red);
         }
 

@@ -199,21 +199,15 @@ namespace ConnectionSettingsWinforms.View
         private void ConnectionSettings_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Only OK writes back; Cancel or closing the window leaves the settings untouched.
+            // The address and the port are checked first, so an OK that stays open writes nothing.
             if (DialogResult == DialogResult.OK)
             {
-                settings.ConnectionType = selectedConnType;
-
-                // Gateway
-                _canGateway = cmbobxCanGateway.SelectedIndex;
-                // Every gateway other than the IXXAT entry, including Port EtherCAN, uses the
-                // Horch protocol.
-                if (cmbobxCanGateway.Text == ixxatgateway)
+                // TCP-Port
+                if (!ushort.TryParse(textBoxTcpPort.Text, out ushort tcpPort))
                 {
-                    settings.TcpSettings.ProtocolType = CanOverEthernetProtocolType.Ixxat;
-                }
-                else
-                {
-                    settings.TcpSettings.ProtocolType = CanOverEthernetProtocolType.Horch;
+                    MessageBox.Show(strings.InvalidTcpPort, strings.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    e.Cancel = true;
+                    return;
                 }
 
                 // IP-Address
@@ -235,10 +229,26 @@ namespace ConnectionSettingsWinforms.View
                 {
                     MessageBox.Show(strings.InvalidIpAdr, strings.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     e.Cancel = true;
+                    return;
+                }
+
+                settings.ConnectionType = selectedConnType;
+
+                // Gateway
+                _canGateway = cmbobxCanGateway.SelectedIndex;
+                // Every gateway other than the IXXAT entry, including Port EtherCAN, uses the
+                // Horch protocol.
+                if (cmbobxCanGateway.Text == ixxatgateway)
+                {
+                    settings.TcpSettings.ProtocolType = CanOverEthernetProtocolType.Ixxat;
+                }
+                else
+                {
+                    settings.TcpSettings.ProtocolType = CanOverEthernetProtocolType.Horch;
                 }
 
                 // TCP-Port
-                settings.TcpSettings.Port = Convert.ToUInt16(textBoxTcpPort.Text);
+                settings.TcpSettings.Port = tcpPort;
 
                 // CAN
                 settings.CanBaudrate = (CanBaudrate)cmbobxCanBaudrate.SelectedItem;

@@ -237,6 +237,11 @@ namespace GraphControls.Model
 
             if (mode == EditMode.MoveMode)
             {
+                // The dragged point has reached its place: report it.
+                if (draggingPointIndex != -1)
+                {
+                    mainControl.FireCurveChanged();
+                }
                 draggingPointIndex = -1;
                 checkSelection(new Point(e.X, e.Y));
             }
@@ -259,6 +264,8 @@ namespace GraphControls.Model
                 if (addPointIndex != -1)
                 {
                     controlPoints.Insert(addPointIndex + 1, new PointF(addPoint.X, addPoint.Y));
+                    // The point is placed; the next one needs a new mouse position.
+                    addPointIndex = -1;
                     refresh = true;
                 }
             }
@@ -428,6 +435,9 @@ namespace GraphControls.Model
 
             g.DrawString(actualX.ToString(format), SystemFonts.DefaultFont, Brushes.Black,
                 new PointF(0f, 15f), format2);
+
+            format1.Dispose();
+            format2.Dispose();
         }
 
         #endregion Private Methods

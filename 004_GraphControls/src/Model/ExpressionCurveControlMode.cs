@@ -57,7 +57,7 @@ namespace GraphControls.Model
             }
             catch (Exception ex)
             {
-                expressionFunc = null;
+                // The previous function stays, so the points, the value and Expression still agree.
                 error = ex.Message;
                 return false;
             }

@@ -152,6 +152,7 @@ namespace GraphControls.View
             format.LineAlignment = StringAlignment.Near;
             g.DrawString(descriptionMaxY ?? maxY.ToString(), Font, Brushes.Black,
                 new PointF(Padding.Left - 3, Padding.Top), format);
+            format.Dispose();
 
             if (currentMode == null)
             {

@@ -450,6 +450,7 @@ namespace CLS2MSFX
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
+            Disconnect();
         }
 
         public void Dispose()
