@@ -1,4 +1,4 @@
-// Stand-in for one axis of the force-feedback device that 006_RemoteInterface (Form1) talks to:
+// Stand-in for one axis of the force-feedback device that RemoteInterface (Form1) talks to:
 // the state that the device's TCP protocol reads and sets.
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// Stand-in for the force-feedback device that 006_RemoteInterface (Form1) talks to over TCP port
+// Stand-in for the force-feedback device that RemoteInterface (Form1) talks to over TCP port
 // 15080. Each request is three little-endian 32-bit words (command, axis mask, sub-command or
 // setting id) and an optional value; each reply is sent at once: two header bytes (command, length
 // of the rest), the result code, then the records.

@@ -1,4 +1,4 @@
-// Stand-in for the force-feedback device that 006_RemoteInterface talks to: listens on
+// Stand-in for the force-feedback device that RemoteInterface talks to: listens on
 // 127.0.0.1:15080 until stopped. A line "error <axis> <hex code>" on standard input stores an error
 // for that axis (for example "error Elevator 4210").
 using System;

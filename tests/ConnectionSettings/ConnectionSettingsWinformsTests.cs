@@ -10,7 +10,7 @@ using Xunit;
 using ConnectionSettingsWinforms.Model.Enums;
 using ConnSettings = ConnectionSettingsWinforms.ConnectionSettingsWinforms;
 
-// Drives the settings window as 001's MainForm opens it: ShowWindow(mainWindow) on the object made
+// Drives the settings window as the license manager's MainForm opens it: ShowWindow(mainWindow) on the object made
 // from Config/ConnectionSettings.xml. The simulated hardware comes from the bus file that
 // VELMETO_BUS_FILE names, a process-wide setting, so every test using it shares one collection.
 [Collection("Bus file")]

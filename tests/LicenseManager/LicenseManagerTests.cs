@@ -11,7 +11,7 @@ using zalnerix.Control;
 using zalnerix.View;
 using WinTimer = System.Windows.Forms.Timer;
 
-// Drives 001's MainForm as a user does, in a working folder of its own. The executable's folder
+// Drives the license manager's MainForm as a user does, in a working folder of its own. The executable's folder
 // holds Config/; the simulated bus comes from the file VELMETO_BUS_FILE names (process-wide), so
 // these tests share the "Bus file" collection.
 [Collection("Bus file")]

@@ -13,7 +13,7 @@ using Xunit;
 namespace RemoteInterfaceTests
 {
     /// <summary>
-    /// Drives 006's Form1 against the device stand-in, started in-process on port 15080 of the
+    /// Drives the remote interface's Form1 against the device stand-in, started in-process on port 15080 of the
     /// first free loopback address (127.0.0.1, else 127.0.0.2, ...), which the test types in.
     /// </summary>
     public class Form1Tests : IDisposable
