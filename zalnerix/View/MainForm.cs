@@ -743,7 +743,7 @@ namespace zalnerix.View
             }
             else
             {
-                selectedFile = "license.belf";
+                selectedFile = MainModel.FileName;
             }
             // A cancelled dialog passes null and ends up as FileNotCreated.
             CreateProcess(selectedFile);
