@@ -304,8 +304,7 @@ namespace zalnerix.View
 				// Connect runs on a pool thread so the window keeps pumping messages meanwhile.
 				System.Threading.Tasks.Task<bool> backgroundTask = Task<bool>.Factory.StartNew(() =>
 				{
-					bool connectResult = mainController.Connect(connSettings.Settings);
-					return connectResult;
+					return mainController.Connect(connSettings.Settings);
 				});
 
 				// Continuations use the UI synchronization context because they touch controls, so
@@ -646,8 +645,7 @@ namespace zalnerix.View
             }
             else
             {
-                StatusFileOperationEnum connectStatus = StatusFileOperationEnum.FileNotOpened;
-                EvaluateLoadOrCreateStatus(connectStatus);
+                EvaluateLoadOrCreateStatus(StatusFileOperationEnum.FileNotOpened);
                 this.Text = Application.ProductName;
                 licenseFileTabUserControl.InsertPath("");
             }
@@ -777,8 +775,7 @@ namespace zalnerix.View
             }
             else
             {
-                StatusFileOperationEnum connectStatus = StatusFileOperationEnum.FileNotCreated;
-                EvaluateLoadOrCreateStatus(connectStatus);
+                EvaluateLoadOrCreateStatus(StatusFileOperationEnum.FileNotCreated);
                 this.Text = Application.ProductName;
                 licenseFileTabUserControl.InsertPath("");
             }
