@@ -147,33 +147,33 @@ namespace zalnerix.View
             // Loaded and created files are saved back right away. The original status is returned
             // only when that save reports FileSaved. Otherwise the save status is shown in red and
             // returned instead, which makes the caller's success check fail.
-            StatusFileOperationEnum GetStatus;
+            StatusFileOperationEnum saveStatus;
 
             switch (status)
             {
                 case StatusFileOperationEnum.FileSuccessfullyLoaded:
-                    GetStatus = mainController.SaveZip();
-                    if (GetStatus == StatusFileOperationEnum.FileSaved)
+                    saveStatus = mainController.SaveZip();
+                    if (saveStatus == StatusFileOperationEnum.FileSaved)
                     {
                         SetStatusstripText(status, Color.Green);
                         return status;
                     }
                     else
                     {
-                        SetStatusstripText(GetStatus, Color.Red);
-                        return GetStatus;
+                        SetStatusstripText(saveStatus, Color.Red);
+                        return saveStatus;
                     }
                 case StatusFileOperationEnum.FileCreated:
-                    GetStatus = mainController.SaveZip();
-                    if (GetStatus == StatusFileOperationEnum.FileSaved)
+                    saveStatus = mainController.SaveZip();
+                    if (saveStatus == StatusFileOperationEnum.FileSaved)
                     {
                         SetStatusstripText(status, Color.Green);
                         return status;
                     }
                     else
                     {
-                        SetStatusstripText(GetStatus, Color.Red);
-                        return GetStatus;
+                        SetStatusstripText(saveStatus, Color.Red);
+                        return saveStatus;
                     }
                 case StatusFileOperationEnum.ConnectSuccess:
                     SetStatusstripText(status, Color.Green);
@@ -798,11 +798,11 @@ namespace zalnerix.View
         private bool CreateZipFile(string filePath)
         {
             Log.Information("Creating new license file");
-            StatusFileOperationEnum loadLicenseFileStatus = mainController.CreateZip(filePath);
+            StatusFileOperationEnum createLicenseFileStatus = mainController.CreateZip(filePath);
             // Show connect Status on Statusstrip
-            loadLicenseFileStatus = EvaluateLoadOrCreateStatus(loadLicenseFileStatus);
+            createLicenseFileStatus = EvaluateLoadOrCreateStatus(createLicenseFileStatus);
             // Same rule as LoadZipFile, with FileCreated in place of FileSuccessfullyLoaded.
-            if ((mainController.LicenseFile != null && loadLicenseFileStatus == StatusFileOperationEnum.FileCreated) || loadLicenseFileStatus == StatusFileOperationEnum.FileSaved)
+            if ((mainController.LicenseFile != null && createLicenseFileStatus == StatusFileOperationEnum.FileCreated) || createLicenseFileStatus == StatusFileOperationEnum.FileSaved)
             {
                 // Enable necessary GUI elements
                 ActivateFormControlls();
@@ -846,8 +846,8 @@ namespace zalnerix.View
             // Takes the last path segment ending in .belf, case-sensitively. Example:
             // dir\sub\a.belf gives a.belf, while a path ending in .BELF or another extension gives
             // an empty string, leaving the title as product name plus " - ".
-            Regex patan_pathname = new Regex(@"[^\\/]+\.belf\Z");
-            return patan_pathname.Match(Path).Value;
+            Regex fileNamePattern = new Regex(@"[^\\/]+\.belf\Z");
+            return fileNamePattern.Match(Path).Value;
         }
 
         /// <summary>
