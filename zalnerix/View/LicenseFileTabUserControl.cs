@@ -518,16 +518,16 @@ namespace zalnerix.View
                 }
             }
 
-            foreach (ListViewItem s_device in relevantListView.SelectedItems)
+            foreach (ListViewItem selectedItem in relevantListView.SelectedItems)
             {
                 // An item missing from the map means the lists and maps are out of step. The loop
                 // only finishes collecting, and no device is sent.
-                if (!_deviceByListViewItem.ContainsKey(s_device))
+                if (!_deviceByListViewItem.ContainsKey(selectedItem))
                 {
                     isAllInDictionary = false;
                     continue;
                 }
-                Device device = _deviceByListViewItem[s_device];
+                Device device = _deviceByListViewItem[selectedItem];
                 devicesToRequest.Add(device);
             }
             // The controller is called only if every selected item resolved, so a partial set is
@@ -617,14 +617,14 @@ namespace zalnerix.View
 
             // Resolution and error handling match Request: every selected item must be mapped, or
             // nothing is sent.
-            foreach (ListViewItem s_device in relevantListView.SelectedItems)
+            foreach (ListViewItem selectedItem in relevantListView.SelectedItems)
             {
-                if (!_deviceByListViewItem.ContainsKey(s_device))
+                if (!_deviceByListViewItem.ContainsKey(selectedItem))
                 {
                     isAllInDictionary = false;
                     continue;
                 }
-                Device device = _deviceByListViewItem[s_device];
+                Device device = _deviceByListViewItem[selectedItem];
                 devicesToRevoke.Add(device);
             }
             if (isAllInDictionary)
@@ -713,14 +713,14 @@ namespace zalnerix.View
 
             // Resolution and error handling match Request: every selected item must be mapped, or
             // nothing is sent.
-            foreach (ListViewItem s_device in relevantListView.SelectedItems)
+            foreach (ListViewItem selectedItem in relevantListView.SelectedItems)
             {
-                if (!_deviceByListViewItem.ContainsKey(s_device))
+                if (!_deviceByListViewItem.ContainsKey(selectedItem))
                 {
                     isAllInDictionary = false;
                     continue;
                 }
-                Device device = _deviceByListViewItem[s_device];
+                Device device = _deviceByListViewItem[selectedItem];
                 devicesToIgnore.Add(device);
             }
             if (isAllInDictionary)
@@ -780,14 +780,14 @@ namespace zalnerix.View
 
             // Resolution and error handling match Request: every selected item must be mapped, or
             // nothing is sent.
-            foreach (ListViewItem s_device in relevantListView.SelectedItems)
+            foreach (ListViewItem selectedItem in relevantListView.SelectedItems)
             {
-                if (!_deviceByListViewItem.ContainsKey(s_device))
+                if (!_deviceByListViewItem.ContainsKey(selectedItem))
                 {
                     isAllInDictionary = false;
                     continue;
                 }
-                Device device = _deviceByListViewItem[s_device];
+                Device device = _deviceByListViewItem[selectedItem];
                 devicesToUnignore.Add(device);
             }
             if (isAllInDictionary)
