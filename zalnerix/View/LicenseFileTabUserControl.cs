@@ -246,7 +246,6 @@ namespace zalnerix.View
             // The list map is cleared so the Add below does not throw when this runs again. Each
             // tab's old ListView is dropped by tabPage.Controls.Clear.
             _listViewByLicenseStatus.Clear();
-            int i = 0;
             foreach (KeyValuePair<LicenseManagerStatus, TabPage> entry in _tabPageByLicenseStatus)
             {
                 LicenseManagerStatus status = entry.Key;
@@ -258,8 +257,6 @@ namespace zalnerix.View
 
                 CreatListViewItem(lv, status);
                 _listViewByLicenseStatus.Add(status, lv);
-
-                i++;
             }
         }
 
@@ -324,7 +321,6 @@ namespace zalnerix.View
             foreach (KeyValuePair<LicenseManagerStatus, TabPage> entry in _tabPageByLicenseStatus)
             {
                 LicenseManagerStatus status = entry.Key;
-                _ = entry.Value;
 
                 ListView lv = _listViewByLicenseStatus[status];
                 // Items are rebuilt from each device's current status. After a request, revoke,
@@ -344,7 +340,6 @@ namespace zalnerix.View
         /// <param name="status">The status.</param>
         private void CreatListViewItem(ListView lv, LicenseManagerStatus status)
         {
-            int count = 1;
             foreach (Device device in _mainController.LicenseFile.Devices.Where(d => d.LicenseStatus == status))
             {
                 if (device.LicenseStatus == status)
@@ -385,7 +380,6 @@ namespace zalnerix.View
                     // them first.
                     _deviceByListViewItem.Add(lvi, device);
                     _listViewItemByDevice.Add(device, lvi);
-                    count++;
                 }
             }
         }
