@@ -82,7 +82,7 @@ public partial class LicenseManagerTests
     }
 
     [Fact]
-    public void Device1_ConnectListsDevices_FileGainsThem_DisconnectEmpties()
+    public void ConnectListsDevices_FileGainsThem_DisconnectEmpties()
     {
         Bus(true, 5, 6, 7);
         Settings();
@@ -119,7 +119,7 @@ public partial class LicenseManagerTests
     }
 
     [Fact]
-    public void Device2_NoGatewayAtAddress_Aborts_NoNode_Disconnects()
+    public void NoGatewayAtAddress_Aborts_NoNode_Disconnects()
     {
         Bus(true);
         Start();
@@ -131,7 +131,7 @@ public partial class LicenseManagerTests
     }
 
     [Fact]
-    public void Device3_GatewayGone_ActionLosesConnection()
+    public void GatewayGone_ActionLosesConnection()
     {
         StartAdvancedConnected();
         Bus(false, 5, 6, 7);
@@ -142,7 +142,7 @@ public partial class LicenseManagerTests
     }
 
     [Fact]
-    public void Device4_DeviceTabActions_ConfirmOnce_ApplyIsRefused()
+    public void DeviceTabActions_ConfirmOnce_ApplyIsRefused()
     {
         StartAdvancedConnected();
         Click(DevicesTab, "btnRequestKey");
@@ -185,7 +185,7 @@ public partial class LicenseManagerTests
     }
 
     [Fact]
-    public void Device5_LicenseFileTab_ActionsOnRowsAndWholeTab_Counts()
+    public void LicenseFileTab_ActionsOnRowsAndWholeTab_Counts()
     {
         StartAdvancedConnected();
         Get<TabControl>(form, "tabControlMain").SelectedTab = Get<TabPage>(form, "tabPageLicensFile");

@@ -145,7 +145,7 @@ public partial class LicenseManagerTests : IDisposable
     }
 
     [Fact]
-    public void Job1_FirstStart_CreatesLicenseFileAndConfig_TriesConnect()
+    public void FirstStart_CreatesLicenseFileAndConfig_TriesConnect()
     {
         Start();
         Assert.True(File.Exists(Path.Combine(ConfigDir, "AdvSettings.xml")));
@@ -209,7 +209,7 @@ public partial class LicenseManagerTests : IDisposable
     }
 
     [Fact]
-    public void Job2_AdvancedCreate_ShowsFileData()
+    public void AdvancedCreate_ShowsFileData()
     {
         StartAdvanced();
         Start();
@@ -236,7 +236,7 @@ public partial class LicenseManagerTests : IDisposable
     }
 
     [Fact]
-    public void Job3_Open_LoadsAndSaves_BadFilesShowTheirStatus()
+    public void Open_LoadsAndSaves_BadFilesShowTheirStatus()
     {
         StartAdvanced();
         Start();
@@ -283,7 +283,7 @@ public partial class LicenseManagerTests : IDisposable
     }
 
     [Fact]
-    public void Job4_AdvancedMode_TogglesTabAndButtons_IsRemembered()
+    public void AdvancedMode_TogglesTabAndButtons_IsRemembered()
     {
         Start();
         var tabs = Get<TabControl>(form, "tabControlMain");
@@ -313,7 +313,7 @@ public partial class LicenseManagerTests : IDisposable
     }
 
     [Fact]
-    public void Job5_About_InfoCopyrightHelp()
+    public void About_InfoCopyrightHelp()
     {
         Start();
         Click(form, "infoToolStripMenuItem", ("Info", f =>
@@ -371,14 +371,14 @@ public partial class LicenseManagerTests : IDisposable
     }
 
     [Fact]
-    public void Job6_OpenDirectory_HandsFolderToFileManager()
+    public void OpenDirectory_HandsFolderToFileManager()
     {
         Start();
         Assert.Equal(dir, Opened("openLicenfileDirectoryToolStripMenuItem"));
     }
 
     [Fact]
-    public void Job7_ContactItems_HandMailtoLinks()
+    public void ContactItems_HandMailtoLinks()
     {
         Start();
         Assert.Equal("mailto:license@velmeto-elektronik.com?subject=License%20Request&body=Please%20find%20attached%20the%20license%20file%3A%20license.belf",
