@@ -66,9 +66,9 @@ namespace CLS2MSFX
             // Every pointer starts null and every flag false, so IsConnected reports false and
             // Disconnect does nothing until a connection is opened.
             hSimConnect = default;
-            sendBuffer = (sbyte*)((nint)0);
-            receiveBuffer = (sbyte*)((nint)0);
-            tmpBuffer = (sbyte*)((nint)0);
+            sendBuffer = null;
+            receiveBuffer = null;
+            tmpBuffer = null;
             sendBufferOffset = 0;
             receiveBufferOffset = 0;
             ispaused = false;
@@ -334,14 +334,14 @@ namespace CLS2MSFX
         {
             if (tmpBuffer != null)
             {
-                global::Module1.free((void*)tmpBuffer);
+                global::Module1.free(tmpBuffer);
                 // Nulling after the free keeps a repeated Disconnect from freeing the same block
                 // twice.
-                tmpBuffer = (sbyte*)((nint)0);
+                tmpBuffer = null;
             }
 
             void* pSimConnect = hSimConnect;
-            if (pSimConnect != (void*)0)
+            if (pSimConnect != null)
             {
                 global::Module1.SimConnect_Close(pSimConnect);
                 // Cleared after closing so IsConnected reports false and a second call skips the
