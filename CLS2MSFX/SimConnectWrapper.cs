@@ -340,10 +340,9 @@ namespace CLS2MSFX
                 tmpBuffer = null;
             }
 
-            void* pSimConnect = hSimConnect;
-            if (pSimConnect != null)
+            if (hSimConnect != null)
             {
-                global::Module1.SimConnect_Close(pSimConnect);
+                global::Module1.SimConnect_Close(hSimConnect);
                 // Cleared after closing so IsConnected reports false and a second call skips the
                 // close.
                 hSimConnect = default;
