@@ -94,7 +94,7 @@ public class ConnectionSettingsWinformsTests : IDisposable
     }
 
     [Fact]
-    public void Job1_OpensSavedSettings_TilesEnableTheirGroup_OkSavesCancelDoesNot()
+    public void OpensSavedSettings_TilesEnableTheirGroup_OkSavesCancelDoesNot()
     {
         var conn = new ConnSettings(SettingsFile);
         Assert.Equal("Ethernet", Saved("ConnectionType"));
@@ -150,7 +150,7 @@ public class ConnectionSettingsWinformsTests : IDisposable
     }
 
     [Fact]
-    public void Job2_InvalidIpAddressOrPort_ShowsErrorAndWindowStaysOpen()
+    public void InvalidIpAddressOrPort_ShowsErrorAndWindowStaysOpen()
     {
         var conn = new ConnSettings(SettingsFile);
         string before = File.ReadAllText(SettingsFile);
@@ -175,7 +175,7 @@ public class ConnectionSettingsWinformsTests : IDisposable
     }
 
     [Fact]
-    public void Job3_GatewayFillsPort_SerialDefaultsResetSerialSettings()
+    public void GatewayFillsPort_SerialDefaultsResetSerialSettings()
     {
         Show(new ConnSettings(SettingsFile), ("ConnectionSettingsForm", f =>
         {
@@ -202,7 +202,7 @@ public class ConnectionSettingsWinformsTests : IDisposable
     }
 
     [Fact]
-    public void Job4_IpSearchListsGateways_UsbSearchListsHidDevices()
+    public void IpSearchListsGateways_UsbSearchListsHidDevices()
     {
         Show(new ConnSettings(SettingsFile),
             ("ConnectionSettingsForm", f => Click(f, "btnIpSearch")),
@@ -231,7 +231,7 @@ public class ConnectionSettingsWinformsTests : IDisposable
     }
 
     [Fact]
-    public void Job5_AdvancedSavesCanTimeout()
+    public void AdvancedSavesCanTimeout()
     {
         Show(new ConnSettings(SettingsFile),
             ("ConnectionSettingsForm", f => Click(f, "btnAdvSettings")),
