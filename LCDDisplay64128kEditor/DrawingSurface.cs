@@ -518,7 +518,7 @@ namespace LCDDisplay64128kEditor
                         //----------------------
                         if (saveSaver[i, j] == true)
                         {
-                            Buffer += (uint)isValue;
+                            Buffer += isValue;
                         }
 
                         //---------------------
