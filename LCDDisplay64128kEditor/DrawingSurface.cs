@@ -190,8 +190,7 @@ namespace LCDDisplay64128kEditor
                 }
                 if (currentTool == tools["Text"])
                 {
-                    bool[,] zwischen = new bool[Program.width, Program.height];
-                    zwischen = ((Font)currentTool).pasteNotPasted();
+                    bool[,] zwischen = ((Font)currentTool).pasteNotPasted();
                     for (int i = 0; i < Program.width; i++)
                     {
                         for (int j = 0; j < Program.height; j++)
@@ -534,8 +533,7 @@ namespace LCDDisplay64128kEditor
                 }
                 try
                 {
-                    int length = bytes.Length;
-                    file.Write(bytes, 0, length);
+                    file.Write(bytes, 0, bytes.Length);
                 }
                 catch (Exception e)
                 {
@@ -589,8 +587,7 @@ namespace LCDDisplay64128kEditor
                             // pass (k2 = 0) of every group of eight.
                             if (isValue == 1)           //her baytın 1. bitine geldiğinde o baytı okuyor ve değeri "wert" değişkenine atıyor
                             {
-                                byte ba = bytes[index];
-                                wert = Convert.ToInt32(ba);
+                                wert = Convert.ToInt32(bytes[index]);
                             }
 
                             //----------------------
