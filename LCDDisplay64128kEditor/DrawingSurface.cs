@@ -39,8 +39,8 @@ namespace LCDDisplay64128kEditor
         /// </summary>
         Stack<Array> drawMapsUndoSaver = new Stack<Array>();
         Stack<Array> drawMapsRedoSaver = new Stack<Array>();
-        bool[,] loadSaver = new bool[128, 64];
-        bool[,] saveSaver = new bool[128, 64];
+        bool[,] loadSaver = new bool[Program.width, Program.height];
+        bool[,] saveSaver = new bool[Program.width, Program.height];
         /// <summary>
         /// File image of 128*64 bits packed eight to a byte, giving exactly 1024 bytes.
         /// </summary>
@@ -69,8 +69,7 @@ namespace LCDDisplay64128kEditor
             drawSurfModel = new DrawingSurfaceModel();
             codeGen = new CodeGenerator(drawSurfModel);
             
-            // Sized from Program.width and Program.height, while the save and load buffers above
-            // use fixed 128 by 64.
+            // Sized from Program.width and Program.height, like the save and load buffers above.
             zwischenspeicherungDesDraws = new bool[Program.width, Program.height];
 
             // Reduce flickering while on screen drawings.
@@ -502,14 +501,14 @@ namespace LCDDisplay64128kEditor
             {
                 FileStream file = new FileStream(save.FileName, FileMode.Create, FileAccess.Write);
                 uint Buffer = 0;
-                for (int i = 0; i < 128; i++)
+                for (int i = 0; i < Program.width; i++)
                 {
-                    for (int j = 0; j < 64; j++)
+                    for (int j = 0; j < Program.height; j++)
                     {
                         // Column-major bit order: column i holds bits 64*i to 64*i+63, i.e. eight
                         // bytes per column, with row j at bit j%8. For example i = 1, j = 10 is
                         // bit 74, i.e. byte 9, bit 2 (value 4).
-                        uint adress = (uint)(64 * i + j);
+                        uint adress = (uint)(Program.height * i + j);
                         uint index = adress / 8;                  //which byte
                         uint ust = adress % 8;                     //which bit
                         uint isValue = (uint)Math.Pow(2, ust);
@@ -578,7 +577,7 @@ namespace LCDDisplay64128kEditor
                         // byte address.
                         for (int k = 7; k >= 0; k--)            //one byte oku
                         {
-                            uint adress = (uint)(64 * i + j + k2);
+                            uint adress = (uint)(Program.height * i + j + k2);
                             uint index = adress / 8;                  //which byte
                             uint ust = adress % 8;                     //which bit
                             uint isValue = (uint)Math.Pow(2, ust);
