@@ -84,17 +84,17 @@ namespace RemoteInterface
         protected override void OnPaint(PaintEventArgs pe)
         {
             // This code assumes the control has been sized by some external entity.
-            Graphics obj = pe.Graphics;
+            Graphics graphics = pe.Graphics;
 
 
-            obj.FillRectangle(fillBrush, 2, 2, this.Width - 4, this.Height - 4);
+            graphics.FillRectangle(fillBrush, 2, 2, this.Width - 4, this.Height - 4);
             if (!isVertical)
             {
                 if (value >= 0)
                 {
                     // Integer division: for Width 120, (120-2)/2 is 59, so value 1 fills 59 px
                     // right of x=59; value above 1 draws past the border.
-                    obj.FillRectangle(normalValueBrush, (this.Width - 2) / 2, 2, (this.Width - 2) / 2 * value, this.Height - 4);
+                    graphics.FillRectangle(normalValueBrush, (this.Width - 2) / 2, 2, (this.Width - 2) / 2 * value, this.Height - 4);
                 }
                 else
                 {
@@ -102,7 +102,7 @@ namespace RemoteInterface
                     // nothing; value -0.5 at Width 120 gives w=29.5, x=29.5.
                     float w = (this.Width - 2) / 2 * value * -1;
                     float x = (this.Width - 2) / 2 - w;
-                    obj.FillRectangle(normalValueBrush, x, 2, w, this.Height - 4);
+                    graphics.FillRectangle(normalValueBrush, x, 2, w, this.Height - 4);
                 }
             }
             else
@@ -112,7 +112,7 @@ namespace RemoteInterface
                     // The bar's top edge is placed h above the inner bottom, so it grows upward; a
                     // negative value gives a negative height and draws nothing.
                     float h =  (this.Height - 4) * value;
-                    obj.FillRectangle(normalValueBrush, 2, 2 + this.Height -4 - h, this.Width - 4, h);
+                    graphics.FillRectangle(normalValueBrush, 2, 2 + this.Height -4 - h, this.Width - 4, h);
                 }
                 else
                 {
@@ -121,15 +121,15 @@ namespace RemoteInterface
                     float h = (this.Height - 2) / 2 * value;
                     if (value >= 0)
                     {
-                        obj.FillRectangle(normalValueBrush, 2, (this.Height - 2) / 2 - h, this.Width - 4, h);
+                        graphics.FillRectangle(normalValueBrush, 2, (this.Height - 2) / 2 - h, this.Width - 4, h);
                     }
                     else
                     {
-                        obj.FillRectangle(normalValueBrush, 2, (this.Height - 2) / 2, this.Width - 4, -h);
+                        graphics.FillRectangle(normalValueBrush, 2, (this.Height - 2) / 2, this.Width - 4, -h);
                     }
                 }
             }
-            obj.DrawRectangle(borderPen, 1, 1, this.Width - 2, this.Height - 2);
+            graphics.DrawRectangle(borderPen, 1, 1, this.Width - 2, this.Height - 2);
         }
     }
 }
