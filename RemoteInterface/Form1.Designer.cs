@@ -435,7 +435,7 @@ namespace RemoteInterface
             this.ipAdrBox.Name = "ipAdrBox";
             this.ipAdrBox.Size = new System.Drawing.Size(92, 20);
             this.ipAdrBox.TabIndex = 2;
-            this.ipAdrBox.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.ipAdrBox.TextChanged += new System.EventHandler(this.ipAdrBox_TextChanged);
             // 
             // label2
             // 

@@ -114,7 +114,7 @@ namespace RemoteInterface
             GetStatusFunc(returns);
         }
 
-        private void textBox1_TextChanged(object sender, EventArgs e)
+        private void ipAdrBox_TextChanged(object sender, EventArgs e)
         {
             // Enables Connect only for four dot-separated numbers in the range 0–255.
             if (regex.IsMatch(ipAdrBox.Text))
