@@ -77,7 +77,7 @@ namespace GraphControls.Model
             float x = (p.X - (float)mainControl.Padding.Left) / w;
             // Y is not flipped here, so 0 is the top edge. transformFromNormalized flips Y, so the
             // two methods are not inverses on the Y axis.
-            float y = (((float)p.Y) - (float)mainControl.Padding.Top) / h;
+            float y = (p.Y - (float)mainControl.Padding.Top) / h;
             // Points outside the padded area are clamped to the 0-1 range, so a mouse in the
             // padding still gives a valid point.
             x = x < 0 ? 0 : x > 1 ? 1 : x;

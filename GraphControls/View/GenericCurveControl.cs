@@ -239,8 +239,8 @@ namespace GraphControls.View
             double x; double y;
             double.TryParse(textBoxMinX.Text, out x);
             double.TryParse(textBoxMinY.Text, out y);
-            curve.curveMinX = (double)x;
-            curve.curveMinY = (double)y;
+            curve.curveMinX = x;
+            curve.curveMinY = y;
             // TryParse yields 0 for unparsable text, so empty or invalid Min Y also ends up as 1.
             // Setting the text fires TextChanged, which sets Diagram.MinY to 1.
             if(curve.curveMinY == 0) {
