@@ -16,7 +16,7 @@ namespace GraphControls.View
                 Diagram = new GenericCurveDiagramControl();
             }
             
-            Diagram.CurveChanged += genericCurveDiagramControl1_CurveChanged;
+            Diagram.CurveChanged += diagram_CurveChanged;
             Diagram.Padding = new Padding(40);
 
             // Fires CheckedChanged, so the custom mode starts in AddMode.
@@ -154,7 +154,7 @@ namespace GraphControls.View
         public GenericCurveDiagramControl Diagram {
             get; private set;
         }
-        private void genericCurveDiagramControl1_CurveChanged(object sender, EventArgs e)
+        private void diagram_CurveChanged(object sender, EventArgs e)
         {
             if( ! isLoading) {
                 SaveCurveSettings();
@@ -256,25 +256,25 @@ namespace GraphControls.View
         private void textBoxMinX_Leave(object sender, EventArgs e)
         {
             TextBox tb = (TextBox)sender;
-            double minVal;
+            double value;
             // Unparsable text leaves the last parsed value in place.
-            if(!double.TryParse(tb.Text, out minVal)) {
+            if(!double.TryParse(tb.Text, out value)) {
                 return;
             }
 
             
             string tag = (string)tb.Tag;
             if (tag == "minx") {
-                curve.curveMinX = minVal;
+                curve.curveMinX = value;
             }
             else if (tag == "maxx") {
-                curve.curveMaxX = minVal;
+                curve.curveMaxX = value;
             }
             else if (tag == "miny") {
-                curve.curveMinY  = minVal;
+                curve.curveMinY  = value;
             }
             else if (tag == "maxy") {
-                curve.curveMaxY = minVal;
+                curve.curveMaxY = value;
             }
             else return;
             
@@ -283,27 +283,27 @@ namespace GraphControls.View
         private void textBoxMinX_TextChanged(object sender, EventArgs e)
         {
             TextBox tb = (TextBox)sender;
-            double minVal;
+            double value;
             // Partial input such as "-" is skipped until it parses, for example "-5".
-            if (!double.TryParse(tb.Text, out minVal)) {
+            if (!double.TryParse(tb.Text, out value)) {
                 return;
             }
             string tag = (string)tb.Tag;
             if (tag == "minx") {
-                curve.curveMinX = minVal;
-                Diagram.MinX = minVal;
+                curve.curveMinX = value;
+                Diagram.MinX = value;
             }
             else if (tag == "maxx") {
-                curve.curveMaxX = minVal;
-                Diagram.MaxX = minVal;
+                curve.curveMaxX = value;
+                Diagram.MaxX = value;
             }
             else if (tag == "miny") {
-                curve.curveMinY = minVal;
-                Diagram.MinY = minVal;
+                curve.curveMinY = value;
+                Diagram.MinY = value;
             }
             else if (tag == "maxy") {
-                curve.curveMaxY = minVal;
-                Diagram.MaxY = minVal;
+                curve.curveMaxY = value;
+                Diagram.MaxY = value;
             }
             else return;
 
