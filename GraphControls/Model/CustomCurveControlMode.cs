@@ -412,13 +412,13 @@ namespace GraphControls.Model
         /// <param name="numberFormat"></param>
         private void drawHoverPoint(Graphics g, PointF p, string numberFormat)
         {
-            StringFormat format1 = new StringFormat();
-            format1.Alignment = StringAlignment.Far;
-            format1.LineAlignment = StringAlignment.Center;
+            StringFormat formatY = new StringFormat();
+            formatY.Alignment = StringAlignment.Far;
+            formatY.LineAlignment = StringAlignment.Center;
 
-            StringFormat format2 = new StringFormat();
-            format2.Alignment = StringAlignment.Center;
-            format2.LineAlignment = StringAlignment.Near;
+            StringFormat formatX = new StringFormat();
+            formatX.Alignment = StringAlignment.Center;
+            formatX.LineAlignment = StringAlignment.Near;
 
             //Draw hover point
             g.DrawEllipse(penBlack, -10, -10, 21, 21);
@@ -431,13 +431,13 @@ namespace GraphControls.Model
 
             // Draw the number value in a readable format
             g.DrawString(actualY.ToString(format), SystemFonts.DefaultFont, Brushes.Black,
-                new PointF(-15f, 0f), format1);
+                new PointF(-15f, 0f), formatY);
 
             g.DrawString(actualX.ToString(format), SystemFonts.DefaultFont, Brushes.Black,
-                new PointF(0f, 15f), format2);
+                new PointF(0f, 15f), formatX);
 
-            format1.Dispose();
-            format2.Dispose();
+            formatY.Dispose();
+            formatX.Dispose();
         }
 
         #endregion Private Methods

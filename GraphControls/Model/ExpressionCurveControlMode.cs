@@ -68,18 +68,18 @@ namespace GraphControls.Model
             for (int i = 0; i < controlPoints.Length; i++)
             {
                 double t = i / (double)(controlPoints.Length - 1);
-                float pfval = (float)this.mainControl.MaxX;
-                float currval = (float)this.mainControl.MaxY;
-                if (pfval == 0)
+                float maxX = (float)this.mainControl.MaxX;
+                float maxY = (float)this.mainControl.MaxY;
+                if (maxX == 0)
                 {
-                    pfval = 1;
+                    maxX = 1;
                 }
-                if (currval == 0)
+                if (maxY == 0)
                 {
-                    currval = 1;
+                    maxY = 1;
                 }
 
-                float y = ((float)expressionFunc((t * pfval))) / currval;
+                float y = ((float)expressionFunc((t * maxX))) / maxY;
 
                 y = MathUtils.limit(y, 0f, 1f);
 
