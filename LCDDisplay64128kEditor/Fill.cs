@@ -60,11 +60,11 @@ namespace LCDDisplay64128kEditor
         {
 
             // Visited flags, indexed as y * width + x, so that no pixel is queued twice.
-            bool[] flag = new bool[Program.width * Program.height];
+            bool[] visited = new bool[Program.width * Program.height];
 
-            for (int i = 0; i < flag.Length; i++)
+            for (int i = 0; i < visited.Length; i++)
             {
-                flag[i] = false;
+                visited[i] = false;
             }
 
             // getPixel returns null outside the image, and null is treated as a border.
@@ -89,7 +89,7 @@ namespace LCDDisplay64128kEditor
             {
                 zwischenp = new Point(x + 1, y);
                 myQueue.Enqueue(zwischenp);
-                flag[(y) * Program.width + (x + 1)] = true;
+                visited[(y) * Program.width + (x + 1)] = true;
                 setPixel(x + 1, y, dColor);
             }
 
@@ -102,7 +102,7 @@ namespace LCDDisplay64128kEditor
             {
                 zwischenp = new Point(x, y + 1);
                 myQueue.Enqueue(zwischenp);
-                flag[(y + 1) * Program.width + (x)] = true;
+                visited[(y + 1) * Program.width + (x)] = true;
                 setPixel(x, y + 1, dColor);
             }
 
@@ -115,7 +115,7 @@ namespace LCDDisplay64128kEditor
             {
                 zwischenp = new Point(x - 1, y);
                 myQueue.Enqueue(zwischenp);
-                flag[(y) * Program.width + (x - 1)] = true;
+                visited[(y) * Program.width + (x - 1)] = true;
                 setPixel(x - 1, y, dColor);
             }
 
@@ -128,7 +128,7 @@ namespace LCDDisplay64128kEditor
             {
                 zwischenp = new Point(x, y - 1);
                 myQueue.Enqueue(zwischenp);
-                flag[(y - 1) * Program.width + (x)] = true;
+                visited[(y - 1) * Program.width + (x)] = true;
                 setPixel(x, y - 1, dColor);
             }
 
@@ -148,10 +148,10 @@ namespace LCDDisplay64128kEditor
                 else
                 {
                     zwischenp = new Point(x + 1, y);
-                    if (x >= 0 && flag[(y * Program.width + x + 1)] == false)
+                    if (x >= 0 && visited[(y * Program.width + x + 1)] == false)
                     {
                         myQueue.Enqueue(zwischenp);
-                        flag[(y) * Program.width + (x + 1)] = true;
+                        visited[(y) * Program.width + (x + 1)] = true;
                         setPixel(x + 1, y, dColor);
                     }
                 }
@@ -164,10 +164,10 @@ namespace LCDDisplay64128kEditor
                 else
                 {
                     zwischenp = new Point(x, y + 1);
-                    if (x >= 0 && flag[((y + 1) * Program.width + x)] == false)
+                    if (x >= 0 && visited[((y + 1) * Program.width + x)] == false)
                     {
                         myQueue.Enqueue(zwischenp);
-                        flag[(y + 1) * Program.width + (x)] = true;
+                        visited[(y + 1) * Program.width + (x)] = true;
                         setPixel(x, y + 1, dColor);
                     }
                 }
@@ -180,10 +180,10 @@ namespace LCDDisplay64128kEditor
                 else
                 {
                     zwischenp = new Point(x - 1, y);
-                    if (x >= 0 && flag[(y * Program.width + x - 1)] == false)
+                    if (x >= 0 && visited[(y * Program.width + x - 1)] == false)
                     {
                         myQueue.Enqueue(zwischenp);
-                        flag[(y) * Program.width + (x - 1)] = true;
+                        visited[(y) * Program.width + (x - 1)] = true;
                         setPixel(x - 1, y, dColor);
                     }
                 }
@@ -196,17 +196,17 @@ namespace LCDDisplay64128kEditor
                 else
                 {
                     zwischenp = new Point(x, y - 1);
-                    if (flag[((y - 1) * Program.width + x)] == false)
+                    if (visited[((y - 1) * Program.width + x)] == false)
                     {
                         myQueue.Enqueue(zwischenp);
-                        flag[(y - 1) * Program.width + (x)] = true;
+                        visited[(y - 1) * Program.width + (x)] = true;
                         setPixel(x, y - 1, dColor);
                     }
                 }
 
             }
             // Replacing the array lets the large flag buffer be released as soon as the fill ends.
-            flag = new bool[0];
+            visited = new bool[0];
 
         }
     }
